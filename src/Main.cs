@@ -82,7 +82,7 @@ namespace FendaTec
                 if (!string.IsNullOrEmpty(retVal.ToString()))
                 {
                     byte tmp;
-                    if (byte.TryParse(retVal.ToString(), out tmp))
+                    if (byte.TryParse(retVal.ToString(), out tmp) && tmp <= sbyte.MaxValue)
                     {
                         com = Convert.ToSByte(retVal.ToString());
                     }

@@ -53,9 +53,10 @@ namespace FendaTec.Tests
         }
 
         [Fact]
-        public void IniBlankKeyAndComNotANumberKeepDefaults()
+        public void IniBlankKeyAndUnusableComKeepDefaults()
         {
             Assert.Equal("card YKT-III-COM100.txt", GetCard("YKT-III-COM100.txt", "ickj=\r\ncom=x7\r\n"));
+            Assert.Equal("card YKT-III-COM100.txt", GetCard("YKT-III-COM100.txt", "com=200\r\n"));
         }
     }
 }
