@@ -17,7 +17,7 @@ namespace FendaTec
     public class Main
     {
         [DllImport("kernel32")]
-        private static extern int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
+        private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
         public string GetCard(string ComPort)
         {
             string res = "";
@@ -27,7 +27,7 @@ namespace FendaTec
                 string ickj = "";
                 sbyte com = 100;
                 init(ref mode, ref ickj, ref com);
-                ReadCard.UnitReadCardClass unit = new ReadCard.UnitReadCardClass();
+                UnitReadCardClass unit = new UnitReadCardClass();
                 res = unit.ReadCard(mode, ickj, com);
             }
             catch (Exception ex)
