@@ -81,8 +81,8 @@ namespace FendaTec
                 GetPrivateProfileString("配置信息", "com", "", retVal, 500, iniFile);
                 if (!string.IsNullOrEmpty(retVal.ToString()))
                 {
-                    byte tmp;
-                    if (byte.TryParse(retVal.ToString(), out tmp) && tmp <= sbyte.MaxValue)
+                    byte port;
+                    if (byte.TryParse(retVal.ToString(), out port) && port <= sbyte.MaxValue)
                     {
                         com = Convert.ToSByte(retVal.ToString());
                     }
